@@ -63,7 +63,8 @@ namespace Sternmodell {
                 // Walks inward from the surface, so druck accumulates the weight of all shells
                 // outside r; masse counts the mass outside r - stepsize, and the stored mass is
                 // the total minus that.
-                for (double r = R; r >= stepsize; r -= stepsize) {
+                for (int i = (int)schritte; i >= 1; i--) {
+                    double r = i * stepsize;
                     masse += star.Masse(r, r - stepsize);
                     druck += star.Druck(r, r - stepsize, star.RhoQuer);
                     temperatur = star.Temperatur(druck, star.RhoQuer);
@@ -79,9 +80,10 @@ namespace Sternmodell {
 
                 // Brauche eigenes Array für Drucksumme
                 List<double> totalmass = new List<double>();
-                // First pass runs outward to build the cumulative mass list; the index r/stepsize
-                // - 1 later picks the mass inside the shell's outer radius r.
-                for (double r = stepsize; r <= R; r += stepsize) {
+                // First pass runs outward to build the cumulative mass list; the index i - 1 later
+                // picks the mass inside the shell's outer radius r.
+                for (int i = 1; i <= schritte; i++) {
+                    double r = i * stepsize;
                     // Linear profile: density is m * RhoQuer at the centre and falls to 0 at r =
                     // R.
                     tmp = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
@@ -90,12 +92,11 @@ namespace Sternmodell {
                 }
 
                 masse = 0;
-                for (double r = R; r >= stepsize; r -= stepsize) {
+                for (int i = (int)schritte; i >= 1; i--) {
+                    double r = i * stepsize;
                     tmp = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
                     masse += star.Masse(r, r - stepsize,tmp);
-                    // The cast truncates, so floating-point drift in r can yield an index one too
-                    // low, or -1 near the centre.
-                    druck += star.Druck(r, r - stepsize, tmp, totalmass[(int)(r/stepsize)-1]);
+                    druck += star.Druck(r, r - stepsize, tmp, totalmass[i - 1]);
                     temperatur = star.Temperatur(druck, tmp);
                     result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, tmp));
                 }
@@ -105,7 +106,8 @@ namespace Sternmodell {
                 double m = double.Parse(tbSteigungFunktion.Text);
                 double tmp;
                 List<double> totalmass = new List<double>();
-                for (double r = stepsize; r <= R; r += stepsize) {
+                for (int i = 1; i <= schritte; i++) {
+                    double r = i * stepsize;
                     // Exponential profile: at r = R the exponent is 0 and density equals m; toward
                     // the centre it grows by e^exponent.
                     tmp = m * Math.Exp((R - r) / R * exponent);
@@ -114,10 +116,11 @@ namespace Sternmodell {
                 }
 
                 masse = 0;
-                for (double r = R; r >= stepsize; r -= stepsize) {
+                for (int i = (int)schritte; i >= 1; i--) {
+                    double r = i * stepsize;
                     tmp = m * Math.Exp((R - r) / R * exponent);
                     masse += star.Masse(r, r - stepsize,tmp);
-                    druck += star.Druck(r, r - stepsize, tmp, totalmass[(int)(r / stepsize) - 1]);
+                    druck += star.Druck(r, r - stepsize, tmp, totalmass[i - 1]);
                     temperatur = star.Temperatur(druck, tmp);
                     result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, tmp));
                 }
