@@ -44,6 +44,9 @@ namespace Sternmodell {
         // rho ist die Dichte der Schale
         // Masse_innen ist die Masse im Radius b. Falls nicht angegeben, wird die mittlere Dichte herangezogen
         public double Druck(double a, double b, double rho, double Masse_innen = -1 ) {
+            // im Mittelpunkt (b = 0) ist die Schwerebeschleunigung 0, der Summand ebenso
+            if (b == 0)
+                return 0;
             // keine Masse aus vorherigen Schichten
             if (Masse_innen < 0)
                 return rho * G * Masse(b, 0, RhoQuer) / (b * b) * (a - b); // so der Summand nicht gleich 0 ist

@@ -21,6 +21,9 @@ namespace Sternmodell {
             Assert.Equal(ohne, star.Druck(3, 2, 5), ohne * 1e-12);
             double mit = 5 * G * 1000 / 4 * 1;
             Assert.Equal(mit, star.Druck(3, 2, 5, 1000), mit * 1e-12);
+            // Innerste Schale (b = 0): kein NaN oder Unendlich
+            Assert.Equal(0, star.Druck(1, 0, 5));
+            Assert.Equal(0, star.Druck(1, 0, 5, 1000));
         }
 
         [Fact]
