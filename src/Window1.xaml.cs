@@ -73,9 +73,11 @@ namespace Sternmodell {
                     result.Add(new Schicht(R - r + stepsize, star.Masse(R,0) - masse, druck, temperatur, star.RhoQuer));
                 }
             } else if (rbLinear.IsChecked == true) {
-                // double.Parse throws on bad text here, unlike the TryParse checks above, and the
-                // handler ends with an unhandled exception.
-                double m = double.Parse(tbSteigungLinear.Text);
+                double m;
+                if (!double.TryParse(tbSteigungLinear.Text, out m)) {
+                    MessageBox.Show("Inkompatibler Wert für Steigung", "Fehler", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
+                }
                 double tmp;
 
                 // Brauche eigenes Array für Drucksumme
@@ -101,9 +103,17 @@ namespace Sternmodell {
                     result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, tmp));
                 }
             } else if (rbFunktion.IsChecked == true) {
-                double exponent = double.Parse(tbExpFunktion.Text);
+                double exponent;
+                if (!double.TryParse(tbExpFunktion.Text, out exponent)) {
+                    MessageBox.Show("Inkompatibler Wert für Exponent", "Fehler", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
+                }
                 druck = 0;
-                double m = double.Parse(tbSteigungFunktion.Text);
+                double m;
+                if (!double.TryParse(tbSteigungFunktion.Text, out m)) {
+                    MessageBox.Show("Inkompatibler Wert für Faktor", "Fehler", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
+                }
                 double tmp;
                 List<double> totalmass = new List<double>();
                 for (int i = 1; i <= schritte; i++) {
