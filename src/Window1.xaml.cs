@@ -249,7 +249,8 @@ namespace Sternmodell {
 
             // Grafiken abspeichern
             foreach (WindowsFormsHost w in graphGrid.Children) {
-                (w.Child as ZedGraphControl).MasterPane.GetImage().Save((w.Child as ZedGraphControl).GraphPane.Title.Text + ".png");
+                using (Bitmap bild = (w.Child as ZedGraphControl).MasterPane.GetImage())
+                    bild.Save((w.Child as ZedGraphControl).GraphPane.Title.Text + ".png");
             }
             
             // Table Binden
