@@ -78,7 +78,7 @@ namespace Sternmodell {
                     MessageBox.Show("Inkompatibler Wert für Steigung", "Fehler", MessageBoxButton.OK, MessageBoxImage.Hand);
                     return;
                 }
-                double tmp;
+                double dichte;
 
                 // Brauche eigenes Array für Drucksumme
                 List<double> totalmass = new List<double>();
@@ -88,19 +88,19 @@ namespace Sternmodell {
                     double r = i * stepsize;
                     // Linear profile: density is m * RhoQuer at the centre and falls to 0 at r =
                     // R.
-                    tmp = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
-                    masse += star.Masse(r, r - stepsize, tmp);
+                    dichte = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
+                    masse += star.Masse(r, r - stepsize, dichte);
                     totalmass.Add(masse);
                 }
 
                 masse = 0;
                 for (int i = (int)schritte; i >= 1; i--) {
                     double r = i * stepsize;
-                    tmp = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
-                    masse += star.Masse(r, r - stepsize,tmp);
-                    druck += star.Druck(r, r - stepsize, tmp, totalmass[i - 1]);
-                    temperatur = star.Temperatur(druck, tmp);
-                    result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, tmp));
+                    dichte = -m * star.RhoQuer * (r / R) + m * star.RhoQuer;
+                    masse += star.Masse(r, r - stepsize,dichte);
+                    druck += star.Druck(r, r - stepsize, dichte, totalmass[i - 1]);
+                    temperatur = star.Temperatur(druck, dichte);
+                    result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, dichte));
                 }
             } else if (rbFunktion.IsChecked == true) {
                 double exponent;
@@ -114,25 +114,25 @@ namespace Sternmodell {
                     MessageBox.Show("Inkompatibler Wert für Faktor", "Fehler", MessageBoxButton.OK, MessageBoxImage.Hand);
                     return;
                 }
-                double tmp;
+                double dichte;
                 List<double> totalmass = new List<double>();
                 for (int i = 1; i <= schritte; i++) {
                     double r = i * stepsize;
                     // Exponential profile: at r = R the exponent is 0 and density equals m; toward
                     // the centre it grows by e^exponent.
-                    tmp = m * Math.Exp((R - r) / R * exponent);
-                    masse += star.Masse(r, r - stepsize,tmp);
+                    dichte = m * Math.Exp((R - r) / R * exponent);
+                    masse += star.Masse(r, r - stepsize,dichte);
                     totalmass.Add(masse);
                 }
 
                 masse = 0;
                 for (int i = (int)schritte; i >= 1; i--) {
                     double r = i * stepsize;
-                    tmp = m * Math.Exp((R - r) / R * exponent);
-                    masse += star.Masse(r, r - stepsize,tmp);
-                    druck += star.Druck(r, r - stepsize, tmp, totalmass[i - 1]);
-                    temperatur = star.Temperatur(druck, tmp);
-                    result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, tmp));
+                    dichte = m * Math.Exp((R - r) / R * exponent);
+                    masse += star.Masse(r, r - stepsize,dichte);
+                    druck += star.Druck(r, r - stepsize, dichte, totalmass[i - 1]);
+                    temperatur = star.Temperatur(druck, dichte);
+                    result.Add(new Schicht(R - r + stepsize, star.Masse(R, 0) - masse, druck, temperatur, dichte));
                 }
             }
 
